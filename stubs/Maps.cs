@@ -48,6 +48,10 @@ namespace Xamarin.Forms.Maps
 			return Answer (places.Where (p => Away (p.Value) < 0.5).OrderBy (p => Away (p.Value)).Select (p => p.Key));
 		}
 
-		static Task<IEnumerable<T>> Answer<T> (IEnumerable<T> found) => Task.FromResult (found.Any () ? found.ToList () : (IEnumerable<T>) null);
+		static Task<IEnumerable<T>> Answer<T> (IEnumerable<T> query)
+		{
+			var found = query.ToList ();
+			return Task.FromResult (found.Count > 0 ? found : (IEnumerable<T>) null);
+		}
 	}
 }

@@ -23,6 +23,7 @@ namespace GeolocatorSample
 				return;
 			var layout = (StackLayout) app.MainPage.Content;
 			var bar = (Grid) layout.Children[0];
+			var search = (SearchBar) bar.Children[0];
 			var map = (Map) layout.Children[1];
 			var label = (Label) layout.Children[2];
 			var line = "";
@@ -33,7 +34,6 @@ namespace GeolocatorSample
 				else if (words[0] == "move")
 					CrossGeolocator.Current.MoveTo (double.Parse (words[1]), double.Parse (words[2]));
 				else if (line != "") {
-					var search = (SearchBar) bar.Children[0];
 					search.Text = line;
 					search.PressSearch ();
 				}
