@@ -39,19 +39,13 @@ namespace Xamarin.Forms.Maps
 
 		public Task<IEnumerable<Position>> GetPositionsForAddressAsync (string address)
 		{
-			return Answer (places.Where (p => !string.IsNullOrWhiteSpace (address) && p.Key.Contains (address, StringComparison.OrdinalIgnoreCase)).Select (p => p.Value));
+			return Task.FromResult (places.Where (p => !string.IsNullOrWhiteSpace (address) && p.Key.Contains (address, StringComparison.OrdinalIgnoreCase)).Select (p => p.Value));
 		}
 
 		public Task<IEnumerable<string>> GetAddressesForPositionAsync (Position position)
 		{
 			double Away (Position p) => Math.Abs (p.Latitude - position.Latitude) + Math.Abs (p.Longitude - position.Longitude);
-			return Answer (places.Where (p => Away (p.Value) < 0.5).OrderBy (p => Away (p.Value)).Select (p => p.Key));
-		}
-
-		static Task<IEnumerable<T>> Answer<T> (IEnumerable<T> query)
-		{
-			var found = query.ToList ();
-			return Task.FromResult (found.Count > 0 ? found : (IEnumerable<T>) null);
+			return Task.FromResult (places.Where (p => Away (p.Value) < 0.5).OrderBy (p => Away (p.Value)).Select (p => p.Key));
 		}
 	}
 }

@@ -50,7 +50,9 @@ namespace GeolocatorSample.Tests
 		[Fact]
 		public void DeviceMoveIsFollowed ()
 		{
-			Assert.Equal ("Louvre, Paris, France | map at 48.8606, 2.3376, 805 m, 3 pins", Run ("move 48.8606 2.3376\n")[^1]);
+			var lines = Run ("move\nmove 48.8606 2.3376\nmove 0 0\n");
+			Assert.Contains ("Louvre, Paris, France | map at 48.8606, 2.3376, 805 m, 3 pins", lines);
+			Assert.Equal ("Louvre, Paris, France | map at 0, 0, 805 m, 4 pins", lines[^1]);
 		}
 	}
 }

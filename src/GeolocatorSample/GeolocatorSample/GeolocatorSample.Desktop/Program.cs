@@ -31,8 +31,8 @@ namespace GeolocatorSample
 				var words = line.Split (' ');
 				if (line == "gps")
 					bar.Children[1].GestureRecognizers[0].Tap ();
-				else if (words[0] == "move")
-					CrossGeolocator.Current.MoveTo (double.Parse (words[1]), double.Parse (words[2]));
+				else if (words[0] == "move" && words.Length == 3 && double.TryParse (words[1], out var lat) && double.TryParse (words[2], out var lon))
+					CrossGeolocator.Current.MoveTo (lat, lon);
 				else if (line != "") {
 					search.Text = line;
 					search.PressSearch ();

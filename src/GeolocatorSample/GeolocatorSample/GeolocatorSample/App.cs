@@ -91,8 +91,9 @@ namespace GeolocatorSample
 			}
 			else	
 			{
+			try {
 			var positions = (await geocoder.GetPositionsForAddressAsync(address));
-			if(positions!=null)
+			if(positions!=null && positions.Any())
 			{
 			foreach (var position in positions)
 			{
@@ -107,6 +108,9 @@ namespace GeolocatorSample
 				{
 				UserDialogs.Instance.Alert("Please Enter Correct Location","Alert","Ok");
 				}
+			} catch {
+				UserDialogs.Instance.ShowError ("No Internet Connection",2000);
+			}
 			}
 			UserDialogs.Instance.HideLoading ();
 
@@ -150,8 +154,9 @@ namespace GeolocatorSample
 		public async void getplacename(double Latitude, double Longitude)
 		{
 			Position pos= new Position(Latitude,Longitude);
+			try {
 			var possibleAddresses = await geocoder.GetAddressesForPositionAsync(pos);
-			if(possibleAddresses != null)
+			if(possibleAddresses != null && possibleAddresses.Any())
 			{
 			foreach (var address in possibleAddresses)
 			{
@@ -172,6 +177,9 @@ namespace GeolocatorSample
 			{
 
 				UserDialogs.Instance.ShowError("There is No Place",2000);
+			}
+			} catch {
+				UserDialogs.Instance.ShowError ("No Internet Connection",2000);
 			}
 		}
 
