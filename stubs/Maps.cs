@@ -39,13 +39,13 @@ namespace Xamarin.Forms.Maps
 
 		public Task<IEnumerable<Position>> GetPositionsForAddressAsync (string address)
 		{
-			return Task.FromResult (places.Where (p => !string.IsNullOrWhiteSpace (address) && p.Key.Contains (address, StringComparison.OrdinalIgnoreCase)).Select (p => p.Value));
+			return Task.FromResult<IEnumerable<Position>> (places.Where (p => !string.IsNullOrWhiteSpace (address) && p.Key.Contains (address, StringComparison.OrdinalIgnoreCase)).Select (p => p.Value).ToList ());
 		}
 
 		public Task<IEnumerable<string>> GetAddressesForPositionAsync (Position position)
 		{
 			double Away (Position p) => Math.Abs (p.Latitude - position.Latitude) + Math.Abs (p.Longitude - position.Longitude);
-			return Task.FromResult (places.Where (p => Away (p.Value) < 0.5).OrderBy (p => Away (p.Value)).Select (p => p.Key));
+			return Task.FromResult<IEnumerable<string>> (places.Where (p => Away (p.Value) < 0.5).OrderBy (p => Away (p.Value)).Select (p => p.Key).ToList ());
 		}
 	}
 }
