@@ -39,8 +39,8 @@ namespace GeolocatorSample
 			gpstap.Tapped+= (s, e) => {
 				Position pos;
 				double lat,logi;
-				lat= Convert.ToDouble(0);
-				logi= Convert.ToDouble(0);
+				lat= 0;
+				logi= 0;
 				pos= new Position(lat,logi);
 				pin1= new Pin {Type=PinType.Place,Position=pos,Label="",Address=""};
 				UserDialogs.Instance.ShowLoading ("Loading..");
@@ -144,8 +144,8 @@ namespace GeolocatorSample
 			getplacename (e.Position.Latitude, e.Position.Longitude);
 			Position pos;
 			double lati,longi;
-			lati=Convert.ToDouble(e.Position.Latitude);
-			longi= Convert.ToDouble(e.Position.Longitude);
+			lati=e.Position.Latitude;
+			longi= e.Position.Longitude;
 			pos= new Position(lati,longi);
 			currentlocation= new Pin {Type=PinType.Place,Position=pos,Label="",Address=""};
 			custommap.Pins.Add(currentlocation);
@@ -165,8 +165,8 @@ namespace GeolocatorSample
 			}
 			Position pos1;
 			double lat,logi;
-			lat=Convert.ToDouble(Latitude);
-			logi= Convert.ToDouble(Longitude);
+			lat=Latitude;
+			logi= Longitude;
 			pos1= new Position(lat,logi);
 			pin1= new Pin {Type=PinType.Place,Position=pos1,Label=labelGPS.Text,Address=labelGPS.Text};
 			custommap.Pins.Add(pin1);
@@ -207,8 +207,8 @@ namespace GeolocatorSample
 		{
 			Position pos;
 			double lat,logi;
-			lat= Convert.ToDouble(0);
-			logi= Convert.ToDouble(0);
+			lat= 0;
+			logi= 0;
 			pos= new Position(lat,logi);
 			pin1= new Pin {Type=PinType.Place,Position=pos,Label="",Address=""};
 			UserDialogs.Instance.ShowLoading ("Loading..");
