@@ -143,10 +143,7 @@ namespace GeolocatorSample
 		{
 			getplacename (e.Position.Latitude, e.Position.Longitude);
 			Position pos;
-			double lati,longi;
-			lati=e.Position.Latitude;
-			longi= e.Position.Longitude;
-			pos= new Position(lati,longi);
+			pos= new Position(e.Position.Latitude,e.Position.Longitude);
 			currentlocation= new Pin {Type=PinType.Place,Position=pos,Label="",Address=""};
 			custommap.Pins.Add(currentlocation);
 			custommap.MoveToRegion(MapSpan.FromCenterAndRadius(pos, Distance.FromMiles(0.5)));
@@ -163,14 +160,9 @@ namespace GeolocatorSample
 				labelGPS.Text=address+"\n";
 				break;
 			}
-			Position pos1;
-			double lat,logi;
-			lat=Latitude;
-			logi= Longitude;
-			pos1= new Position(lat,logi);
-			pin1= new Pin {Type=PinType.Place,Position=pos1,Label=labelGPS.Text,Address=labelGPS.Text};
+			pin1= new Pin {Type=PinType.Place,Position=pos,Label=labelGPS.Text,Address=labelGPS.Text};
 			custommap.Pins.Add(pin1);
-			custommap.MoveToRegion(MapSpan.FromCenterAndRadius(pos1, Distance.FromMiles(1)));
+			custommap.MoveToRegion(MapSpan.FromCenterAndRadius(pos, Distance.FromMiles(1)));
 			UserDialogs.Instance.HideLoading ();
 			}
 			else
