@@ -195,7 +195,7 @@ namespace GeolocatorSample
 			// Handle when your app resumes
 		}
 
-		void d (object s, EventArgs e)
+		void Gpstap_Tapped (object s, EventArgs e)
 		{
 			Position pos;
 			double lat,logi;
@@ -206,7 +206,7 @@ namespace GeolocatorSample
 			UserDialogs.Instance.ShowLoading ("Loading..");
 			main();
 			}
-		void f (object sender, EventArgs e)
+		void Locationsearch_SearchButtonPressed (object sender, EventArgs e)
 		{
 		FilterLocations(locationsearch.Text);
 
